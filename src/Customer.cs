@@ -44,13 +44,14 @@ public class Customer : MonoBehaviour
 
         if (cups.Length != 0)
         {
-            // The last collider in the overlap decides; a non-cup collider after a cup clears
-            // myCup.
+            // The first collider with a TeaCup is the cup, as in Pourer and surup; with none,
+            // myCup is null.
             foreach (Collider2D cup in cups)
             {
                 if (cup.GetComponent<TeaCup>() != null)
                 {
                     myCup = cup.GetComponent<TeaCup>();
+                    break;
                 }
                 else
                 {

@@ -83,3 +83,27 @@ public class RuleTests
         Assert.Equal(0, Engine.scene);
     }
 }
+
+public class ServingTests
+{
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void RightClosedCupAtCheckPosIsJudgedWhateverTheOrderOfLidAndCup(bool cupAfterLid)
+    {
+        var customer = Ordered();
+        customer.order = new order("Siyah Çay", "Kivi", "null", "Karpuz");
+        var cup = (cupAfterLid ? Scenes.Cup("cup 3", 0) : Get("cup 1")).GetComponent<TeaCup>();
+        var bubble = Object.Instantiate(Get("bubble"));
+        bubble.name = "Kivi";
+        cup.transform.position = bubble.transform.position = CheckPos;
+        Get("lid 1").transform.position = cup.transform.Find("lidPos").position;
+        Do("wait 0.1");
+        cup.fill = 1;
+        cup.fillName = "Siyah Çay";
+        cup.surupName = "Karpuz";
+        Assert.True(cup.closed);
+        Bell();
+        Assert.Equal("Teşekkürler kolay gelsin", customer.dialogs.Last());
+    }
+}
