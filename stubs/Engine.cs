@@ -57,7 +57,10 @@ namespace UnityEngine
             foreach (var c in Live()) if (c.started && IsLive(c)) Send(c, message);
         }
 
-        static Component[] Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(IsLive).ToArray();
+        static Component[] Live() => Active<Component>().Where(IsLive).ToArray();
+
+        /// <summary>The components of a type on the active objects, in scene order.</summary>
+        internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
 
         static bool IsLive(Component c) => c.gameObject.activeInHierarchy && (c is not Behaviour b || b.enabled);
 

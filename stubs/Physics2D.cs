@@ -63,13 +63,12 @@ namespace UnityEngine
         static Collider2D[] Query(int layerMask, Func<Collider2D, bool> hit) =>
             Colliders().Where(c => (layerMask >> c.gameObject.layer & 1) != 0 && hit(c)).ToArray();
 
-        static Collider2D[] Colliders() => Engine.objects.Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled).ToArray();
+        static Collider2D[] Colliders() => Engine.Active<Collider2D>().Where(c => c.enabled).ToArray();
 
         /// <summary>Moves the active bodies, then tells both sides when a body's collider first overlaps a trigger.</summary>
         internal static void Step()
         {
-            foreach (var body in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody2D>()).ToArray())
+            foreach (var body in Engine.Active<Rigidbody2D>().ToArray())
                 body.Step(Time.deltaTime);
             var all = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
