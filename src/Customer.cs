@@ -113,8 +113,8 @@ public class Customer : MonoBehaviour
             if (myCup != null)
             {
                 string mississues = "";
-                // Exact comparison; Pourer pins a full cup to exactly 1.
-                if (myCup.fill == 1)
+                // Full from 1 up: fills still pending when the pour button is released take it past 1.
+                if (myCup.fill >= 1)
                 {
                     if (myCup.fillName != order.tea)
                     {

@@ -27,6 +27,7 @@ public class RuleTests
     // The order is always Siyah Çay with Kivi (and bubble2) and Karpuz syrup.
     [Theory]
     [InlineData(1f, "Siyah Çay", "Kivi", "Karpuz", "null", "Teşekkürler kolay gelsin")]
+    [InlineData(1.01f, "Siyah Çay", "Kivi", "Karpuz", "null", "Teşekkürler kolay gelsin")]
     [InlineData(1f, "Yeşil Çay", "Kivi", "Karpuz", "null", "Bu çayı istememiştim ")]
     [InlineData(1f, "Siyah Çay", "Kivi", "Karpuz", "Muz", "Bubble'ı eksik koymuşsun ")]
     [InlineData(1f, "Siyah Çay", "Çilek", "Karpuz", "Muz", "Bubble'ı yanlış koymuşsun ")]
