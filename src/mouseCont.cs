@@ -102,6 +102,11 @@ public class mouseCont : MonoBehaviour
                 holdedObject = null;
             }
         }
+        else
+        {
+            // A held object destroyed by a Destroy trigger compares null; the hand is free again.
+            holded = false;
+        }
 
         if (holdedButton != null)
         {

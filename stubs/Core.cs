@@ -14,6 +14,13 @@ namespace UnityEngine
 
         public static void Destroy(GameObject obj) => Engine.doomed.Add(obj);
 
+        /// <summary>As in Unity, an object destroyed at the end of a frame compares equal to null.</summary>
+        public static bool operator ==(Object a, Object b) => a is null ? b is null || b.destroyed : b is null ? a.destroyed : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
+        internal virtual bool destroyed => false;
+
         /// <summary>An active copy in the scene, with the original's components and their field values.</summary>
         public static GameObject Instantiate(GameObject original)
         {
@@ -32,6 +39,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         internal bool awoken, started;
+        internal override bool destroyed => gameObject.destroyed;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
@@ -95,6 +103,8 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         internal readonly List<Component> components = new List<Component>();
+        internal bool removed;
+        internal override bool destroyed => removed;
 
         public GameObject(string name)
         {

@@ -89,7 +89,7 @@ namespace UnityEngine
         {
             Disable(g);
             g.transform.parent?.children.Remove(g.transform);
-            foreach (var d in Tree(g).ToArray()) objects.Remove(d);
+            foreach (var d in Tree(g).ToArray()) { objects.Remove(d); d.removed = true; }
         }
 
         static IEnumerable<GameObject> Tree(GameObject g) =>

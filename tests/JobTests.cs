@@ -237,10 +237,12 @@ public class JobTests
     }
 
     [Fact]
-    public void CupDraggedIntoTheTrashIsRemoved()
+    public void CupDraggedIntoTheTrashIsRemovedAndTheHandCanGrabAgain()
     {
-        Shop();
+        Ordered();
         Do("mouse -4.25 -3", "wait 1", "down", "mouse -6.75 -3", "wait 1.5");
         Assert.Null(Get("cup 1"));
+        Do("up", "mouse -1.75 -3", "wait 1", "down", "wait 0.04");
+        Assert.True(Get<objCode>("cup 2").holded);
     }
 }
