@@ -51,19 +51,19 @@ public class mouseCont : MonoBehaviour
         if (colls.Length != 0 && !holded)
         {
 
-            if (colls[0].gameObject.TryGetComponent<objCode>(out var asd))
+            if (colls[0].gameObject.TryGetComponent<objCode>(out var hoveredObject))
             {
                 if (Input.GetMouseButtonDown(0))
                 {
                     holded = true;
-                    holdedObject = asd;
+                    holdedObject = hoveredObject;
                 }
             }
-            if (colls[0].gameObject.TryGetComponent<SpriteToggle>(out var ars))
+            if (colls[0].gameObject.TryGetComponent<SpriteToggle>(out var hoveredButton))
             {
                 if (Input.GetMouseButtonDown(0))
                 {
-                    holdedButton = ars;
+                    holdedButton = hoveredButton;
                 }
 
 
