@@ -14,7 +14,6 @@ public class TeaCup : MonoBehaviour
     [Range(0, 1f)]
     public float fill;
 
-    [Range(0, 1f)]
     public Rigidbody2D rb;
     public float waveSpeed;
     public Color fillColor = Color.white;
